@@ -103,7 +103,7 @@ public class GUIforOptions : MonoBehaviour {
 		int x = Screen.width - pause.width;
 		GUILayout.BeginArea(new Rect(x, 0, pause.width, pause.height));
 		if(GUILayout.Button(pause, new GUIStyle())) {
-			showGui = true;
+			displayGUI();
 		}
 		GUILayout.EndArea();
 		

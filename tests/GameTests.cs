@@ -79,6 +79,15 @@ public class GameTests {
 	}
 	
 	[Fact]
+	public void pauseButtonStopsTimeAndCancelLeavesTheCursorShown() {
+		begin();
+		run("gui pause");
+		Assert.Equal(0f, Time.timeScale);
+		run("gui Cancel");
+		Assert.True(Screen.showCursor);
+	}
+	
+	[Fact]
 	public void startMenuLoadsTheSavedOptionsMutesAndFreesTheCursor() {
 		PlayerPrefs.path = Path.GetTempFileName();
 		OptionsManager.audioOff = 1;
