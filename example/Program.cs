@@ -115,7 +115,7 @@ public static class Program {
 		player.AddComponent<Animation>();
 		player.AddComponent<mech_bot_navmesh>();
 		// The rig looks down at the player from behind, and its camera and sensor ride on it.
-		Transform rig = make("CameraRig", 0f, 10f, -10f).transform;
+		Transform rig = box("CameraRig", 0f, 10f, -10f).transform;
 		Transform cam = make("Camera", 0f, 0f, 0f, "MainCamera").transform;
 		Transform sensor = make("Sensor", 0f, 0f, 0f).transform;
 		cam.parent = sensor.parent = rig;

@@ -78,6 +78,8 @@ public class GUIforOptions : MonoBehaviour {
 		rctWindow2 = new Rect(0, 0, Screen.width, Screen.height);
 	}
 	public void displayGUI () {
+		// Opening it again while it is open would save the menu's own cursor state.
+		if(showGui) return;
 		// Time scale 0 freezes time-scaled gameplay while the menu is open. Options are reloaded,
 		// which drops edits that were never applied.
 		Time.timeScale = 0f;

@@ -62,7 +62,7 @@ public class WalkRandomly : HandlerClick
     }
        
     void Update(){
-        if( ( moving && (agent.remainingDistance == 0))){
+        if( ( moving && !agent.pathPending && (agent.remainingDistance <= agent.stoppingDistance))){
             moving = false;
             switchPos();
             startIt();

@@ -24,9 +24,10 @@ public class camera : MonoBehaviour {
 				collision = true;
 				//store where the hit point is so we can forcefully position the camera where that is with the camera's z axis (forward v3) facing the target.
 				hitPosition = hit.point;
+			} else {
+				collision = false;
 			}
 		} else {
-			// A hit on the camera itself leaves the previous state unchanged.
 			collision = false;
 		}
 	}

@@ -52,9 +52,9 @@ public class clickable_mine_bot : HandlerClick {
 	
 	// Update is called once per frame
 	void Update () {
-		// Arrival is taken as an exact zero remaining distance; after that the bot swaps ends and
-		// idles again.
-		if(moving == true && agent.remainingDistance == 0) {
+		// Arrival is taken once the path is found and the bot is within its stopping distance; after
+		// that the bot swaps ends and idles again.
+		if(moving == true && !agent.pathPending && agent.remainingDistance <= agent.stoppingDistance) {
 			moving = false;
 			switchPos();
 			startMoving();

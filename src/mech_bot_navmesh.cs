@@ -25,7 +25,7 @@ public class mech_bot_navmesh : MonoBehaviour {
 				anim[0].Play("walk_forward");
 				walking = true;
 			}
-		}else if( agent.remainingDistance == 0 && walking == true) {
+		}else if( !agent.pathPending && agent.remainingDistance <= agent.stoppingDistance && walking == true) {
 			walking = false;
 			anim[0].Play("idle");
 		}

@@ -184,6 +184,7 @@ public class GameTests {
 	public void clickOnTheGroundWalksThePlayerThereAndAClickOnNothingChangesNothing() {
 		begin();
 		toLevel1();
+		find("Player").GetComponent<NavMeshAgent>().stoppingDistance = 0.5f;
 		run("mouse 784 384", "down");
 		Assert.Equal("walk_forward", playing("Player"));
 		until(() => playing("Player") == "idle");
@@ -220,6 +221,9 @@ public class GameTests {
 		until(() => playing("MineBot") == "forward");
 		until(() => playing("MineBot") == "awake");
 		Assert.Equal(start, bot.position);
+		bot.GetComponent<NavMeshAgent>().stoppingDistance = 1f;
+		until(() => playing("MineBot") == "forward");
+		until(() => playing("MineBot") == "awake");
 	}
 	
 	[Fact]

@@ -136,21 +136,25 @@ namespace UnityEngine {
 	// Walks straight at its destination at a fixed speed and lands on it exactly.
 	public class NavMeshAgent : Component {
 		public float speed = 3.5f;
+		public float stoppingDistance;
+		public bool pathPending { get; private set; }
 		Vector3 destination;
 		bool hasPath;
 
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
+		public float remainingDistance { get { return hasPath && !pathPending ? Vector3.Distance(transform.position, destination) : 0f; } }
 
+		// The path is found on the agent's next step.
 		public void SetDestination(Vector3 target) {
 			destination = target;
-			hasPath = true;
+			hasPath = pathPending = true;
 		}
 
+		// The agent halts on the first step that ends within stoppingDistance of the destination.
 		internal void move(float seconds) {
-			if(!hasPath) return;
+			pathPending = false;
 			Vector3 way = destination - transform.position;
-			hasPath = way.magnitude > speed * seconds;
-			transform.position = hasPath ? transform.position + way * (speed * seconds / way.magnitude) : destination;
+			if(!hasPath || way.magnitude <= stoppingDistance) return;
+			transform.position = way.magnitude > speed * seconds ? transform.position + way * (speed * seconds / way.magnitude) : destination;
 		}
 	}
 
