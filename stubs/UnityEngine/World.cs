@@ -133,7 +133,8 @@ namespace UnityEngine {
 		}
 	}
 
-	// Walks straight at its destination at a fixed speed and lands on it exactly.
+	// Walks straight at its destination at a fixed speed and lands on it exactly, unless it has a
+	// stopping distance.
 	public class NavMeshAgent : Component {
 		public float speed = 3.5f;
 		public float stoppingDistance;
