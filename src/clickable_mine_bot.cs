@@ -23,7 +23,7 @@ public class clickable_mine_bot : HandlerClick {
 		anim[0].Play(idleAnim);
 		// Idles for a random 2 to 10 seconds before walking.
 		float waitTime = Random.Range(2f,10f);
-		StartCoroutine(stopAnim(waitTime));
+		StartCoroutine(waitAndMove(waitTime));
 	}
 
 	//switch target and original position
@@ -40,10 +40,7 @@ public class clickable_mine_bot : HandlerClick {
 		}
 	}
 
-	/// <summary>
-	/// Despite its name, this waits and then starts the walk.
-	/// </summary>
-	IEnumerator stopAnim(float waitTime) {
+	IEnumerator waitAndMove(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
 		anim[0].Play(walkAnim);
 		agent.SetDestination(targetPos);
