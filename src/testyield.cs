@@ -5,7 +5,7 @@ public class testyield : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		IEnumerator testEnum = abc(2f);
+		IEnumerator testEnum = yieldOnce(2f);
 		// Current is still null before the first MoveNext, so this prints nothing after the label.
 		string res = (string)testEnum.Current;
 		print("1 call "+res);
@@ -14,10 +14,9 @@ public class testyield : MonoBehaviour {
 		print("2 call "+res);
 		// This MoveNext runs the code after the yield and ends the enumerator.
 		testEnum.MoveNext();
-		return;	
 	}
 
-	IEnumerator abc(float t) {
+	IEnumerator yieldOnce(float t) {
 		print("yielding now");
 		yield return "1";
 		print("yielding done");
