@@ -62,7 +62,7 @@ public class GUIforOptions : MonoBehaviour {
 		}
 		audioOff = OptionsManager.audioOff;
 		// Stored as an int where 1 means off; any other value reads as audio on.
-		isAudioOff = (audioOff==1)?true:false;
+		isAudioOff = audioOff==1;
 		mouseLeftRight = OptionsManager.mouseXS;
 		mouseUpDown = OptionsManager.mouseYS;
 		fullScreen = Screen.fullScreen;

@@ -48,7 +48,6 @@ public class HandlerClickOptions : HandlerClick {
 	
 	public override void handleClick() { 
 		Screen.showCursor = true;
-		GUIforOptions b = GameObject.FindGameObjectWithTag("Boss").GetComponent<GUIforOptions>();
-		b.displayGUI();
+		GameObject.FindGameObjectWithTag("Boss").GetComponent<GUIforOptions>().displayGUI();
 	}
 }

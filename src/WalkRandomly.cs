@@ -18,8 +18,7 @@ public class WalkRandomly : HandlerClick
         originalPos = transform.position;
         choices = pps.Length;
         // Int Range excludes the max, so this picks any waypoint index; pps must not be empty.
-        int ch = Random.Range( 0, choices);
-        targetPos = pps[ch].position;
+        targetPos = pps[Random.Range( 0, choices)].position;
         agent = GetComponent<NavMeshAgent>();
         anim = GetComponentsInChildren<Animation>();
         startIt();
@@ -42,8 +41,7 @@ public class WalkRandomly : HandlerClick
     private void switchPos(){
         // Targets alternate between the start and a random waypoint.
         if(targetPos == originalPos){
-            int ch = Random.Range( 0, choices);
-            targetPos = pps[ch].position;
+            targetPos = pps[Random.Range( 0, choices)].position;
         }else{
             targetPos =  originalPos;
         }
